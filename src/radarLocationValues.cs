@@ -1,0 +1,19 @@
+using System;
+
+/// <summary>
+/// Screen anchor slots for the radar; custom uses a position set elsewhere.
+/// </summary>
+[System.Serializable]
+public enum radarLocationValues
+{
+	topLeft = 0,
+	topCenter = 1,
+	topRight = 2,
+	middleLeft = 3,
+	middleCenter = 4,
+	middleRight = 5,
+	bottomLeft = 6,
+	bottomCenter = 7,
+	bottomRight = 8,
+	custom = 9,
+}
