@@ -9,16 +9,16 @@ public class MainMenu : MonoBehaviour
 	public Font textFont;
 	public GUIStyle exitButtonStyle;
 	
-	private ManagerSound mySoundManager;
-	private ManagerMusic myMusicManager;
+	private GameSoundControllerScript mySoundManager;
+	private GameSoundControllerScript myMusicManager;
 	private SettingsGame eObject;	
 	
 	private bool soundValue = true;
 
     public virtual  IEnumerator Start ()
     {
-		mySoundManager = (ManagerSound)FindObjectOfType(typeof(ManagerSound));
-		myMusicManager = (ManagerMusic)FindObjectOfType(typeof(ManagerMusic));
+		mySoundManager = (GameSoundControllerScript)FindObjectOfType(typeof(GameSoundControllerScript));
+		myMusicManager = (GameSoundControllerScript)FindObjectOfType(typeof(GameSoundControllerScript));
 		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
 		
 		// getting Sound status from setting Script
@@ -28,7 +28,7 @@ public class MainMenu : MonoBehaviour
 		// ad call below reach them.
 		yield return null;
 		
-		myMusicManager.SendMessage("ChangeBgMusic",1);
+		myMusicManager.SendMessage("SetMenuBgMusic",1);
 		
 		GameObject.Find("AirPush").SendMessage("showads");
 	}
@@ -62,14 +62,14 @@ public class MainMenu : MonoBehaviour
 		if(GUI.Button(new Rect(Screen.width/1.6f,Screen.height/2.12f,Screen.width/3,Screen.height/6.3f),"",GUI.skin.GetStyle("btnPlayGame")))
 		{
 			//btn Sounds	
-			mySoundManager.SendMessage("BtnClickSoundPlay");
+			mySoundManager.SendMessage("PlayButtonSound");
 			Application.LoadLevel("SelectLevel");
 		}
 
 		if(GUI.Button(new Rect(Screen.width/1.4f,Screen.height/1.46f,Screen.width/5,Screen.height/8.4f),"",GUI.skin.GetStyle("btnMoreGames")))
 		{
 			//btn Sounds	
-			mySoundManager.SendMessage("BtnClickSoundPlay");
+			mySoundManager.SendMessage("PlayButtonSound");
 			Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
 		}
 		
@@ -85,18 +85,18 @@ public class MainMenu : MonoBehaviour
 				print("Sound: " + !soundValue);
 				eObject.SendMessage("SetIsSound",1);
 				print("MM_Sound Enabled: " + SettingsGame.GetIsSound());
-				myMusicManager.SendMessage("PlayBgMusic");
+				myMusicManager.SendMessage("SetMenuBgMusic");
 				//btn Sounds	
-				mySoundManager.SendMessage("BtnClickSoundPlay");
+				mySoundManager.SendMessage("PlayButtonSound");
 			}
 			else
 			{
 				print("Sound: " + !soundValue);
 				eObject.SendMessage("SetIsSound",0);
 				print("MM_Sound Disabled: " + SettingsGame.GetIsSound());
-				myMusicManager.SendMessage("StopBgMusic");
+				myMusicManager.SendMessage("StopMusic");
 				//btn Sounds	
-				mySoundManager.SendMessage("BtnClickSoundPlay");
+				mySoundManager.SendMessage("PlayButtonSound");
 			}
 			
 			// Storing the new state stops the change from being handled again on the next OnGUI
