@@ -12,9 +12,11 @@ public class ControlTests : SceneTest
 		car = Make<CarControl>("Truck");
 	}
 
-	static Touch[] Touch(float x, TouchPhase phase)
+	/// <summary>Plays a frame with one touch at x.</summary>
+	static void Touch(float x, TouchPhase phase)
 	{
-		return new[] { new Touch { position = new Vector2(x, 50), phase = phase } };
+		Engine.touches = new[] { new Touch { position = new Vector2(x, 50), phase = phase } };
+		Engine.PlayFrame(0.1f);
 	}
 
 	ButtonTouch Pedal(string type, float x)
@@ -41,15 +43,12 @@ public class ControlTests : SceneTest
 		Click(brake);
 		Assert.True(car.motorInput == 0 && car.brakeInput == 1 && car.handbrakeInput == 1);
 
-		Engine.touches = Touch(50, TouchPhase.Stationary);
-		Engine.PlayFrame(0.1f);
+		Touch(50, TouchPhase.Stationary);
 		Assert.True(car.motorInput == -1 && car.gearInput == -1 && car.brakeInput == 0);
 		Assert.Equal("Pressed", brake.guiTexture.texture.name);
-		Engine.touches = Touch(650, TouchPhase.Stationary);
-		Engine.PlayFrame(0.1f);
+		Touch(650, TouchPhase.Stationary);
 		Assert.True(car.motorInput == 1 && car.gearInput == 1);
-		Engine.touches = Touch(650, TouchPhase.Ended);
-		Engine.PlayFrame(0.1f);
+		Touch(650, TouchPhase.Ended);
 		Assert.True(car.motorInput == 0 && car.gearInput == 0 && car.handbrakeInput == 0);
 		Assert.Equal("Normal", race.guiTexture.texture.name);
 	}
@@ -83,17 +82,13 @@ public class ControlTests : SceneTest
 		left.SendMessage("OnMouseUp");
 		Assert.Equal(0, CarControl.SteerValue);
 
-		Engine.touches = Touch(650, TouchPhase.Began);
-		Engine.PlayFrame(0.1f);
+		Touch(650, TouchPhase.Began);
 		Assert.Equal(1, CarControl.SteerValue);
-		Engine.touches = Touch(650, TouchPhase.Ended);
-		Engine.PlayFrame(0.1f);
+		Touch(650, TouchPhase.Ended);
 		Assert.Equal(0, CarControl.SteerValue);
-		Engine.touches = Touch(50, TouchPhase.Began);
-		Engine.PlayFrame(0.1f);
+		Touch(50, TouchPhase.Began);
 		Assert.Equal(1, car.motorInput);
-		Engine.touches = Touch(50, TouchPhase.Ended);
-		Engine.PlayFrame(0.1f);
+		Touch(50, TouchPhase.Ended);
 		Assert.Equal(0, car.motorInput);
 	}
 
