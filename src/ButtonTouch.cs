@@ -79,9 +79,9 @@ public class ButtonTouch : MonoBehaviour {
 		if(btn_type=="Brake")
 		{
 			textref.text = "Else Coming in stationary brake";
-			// Braking needs forward motor and handbrake both set. Otherwise the car goes into
-			// reverse with motorInput -1.
-			if(CarControllRef.motorInput >0 && CarControllRef.handbrakeInput ==1)
+			// Driving forward with the handbrake off brakes and sets the handbrake. Otherwise the
+			// car goes into reverse with motorInput -1.
+			if(CarControllRef.motorInput >0 && CarControllRef.handbrakeInput ==0)
 			{
 				CarControllRef.motorInput = 0;
 				CarControllRef.brakeInput = 1;
@@ -115,7 +115,7 @@ public class ButtonTouch : MonoBehaviour {
 		if(btn_type=="Brake")
 		{
 			textref.text = "Else Coming in single break";
-			if(CarControllRef.motorInput >0 && CarControllRef.handbrakeInput ==1)
+			if(CarControllRef.motorInput >0 && CarControllRef.handbrakeInput ==0)
 			{
 				CarControllRef.motorInput = 0;
 				CarControllRef.brakeInput = 1;

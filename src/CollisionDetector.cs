@@ -93,7 +93,7 @@ public class CollisionDetector : MonoBehaviour
                             {
                                 // i carries the staged placement across stay calls: stage 0 shows
                                 // the first child at once, and each later stage waits 5 seconds
-                                // before swapping to the next child.
+                                // before swapping to the next child, with i at -1 while it waits.
                                 if (i == 0)
                                 {
                                     ChildsGameObjectArray[0].transform.position = positionToPlaceLoad.transform.position + UnloadTempPosLoad;
@@ -104,9 +104,9 @@ public class CollisionDetector : MonoBehaviour
                                 }
                                 else if (i == 1)
                                 {
-                                    // Other stay calls still see i == 1 during this wait, so
-                                    // several coroutines can each reach the swap once their 5
-                                    // seconds end.
+                                    // Other stay calls see i == -1 during this wait, so only
+                                    // this coroutine reaches the swap.
+                                    i = -1;
                                     yield return new WaitForSeconds(5);
                                     ChildsGameObjectArray[0].SetActive(false);
                                     ChildsGameObjectArray[1].transform.position = positionToPlaceLoad.transform.position + UnloadTempPosLoad;
@@ -118,6 +118,7 @@ public class CollisionDetector : MonoBehaviour
                                 }
                                 else if (i == 2)
                                 {
+                                    i = -1;
                                     yield return new WaitForSeconds(5);
                                     ChildsGameObjectArray[1].SetActive(false);
                                     ChildsGameObjectArray[2].transform.position = positionToPlaceLoad.transform.position + UnloadTempPosLoad;
@@ -159,6 +160,7 @@ public class CollisionDetector : MonoBehaviour
                                 }
                                 else if (i == 1)
                                 {
+                                    i = -1;
                                     yield return new WaitForSeconds(5);
                                     ChildsGameObjectArray[0].SetActive(false);
                                     ChildsGameObjectArray[1].transform.position = positionToPlaceLoad.transform.position + UnloadTempPosLoad;
@@ -227,9 +229,8 @@ public class CollisionDetector : MonoBehaviour
                             UnloadTempPosLoad = new Vector3(5.05f, -10, 19);
                             ObjectToplace[ObjectLoadIndex].transform.position = positionToPlaceLoad.transform.position + UnloadTempPosLoad;
                             Quaternion boxRotation = ObjectToplace[ObjectLoadIndex].transform.rotation;
-                            // This overwrites the raw y component of the quaternion, not an angle
-                            // in degrees; the result is left unnormalized when it is assigned.
-                            boxRotation.y = 322;
+                            // The yaw becomes 322 degrees; the box keeps its own pitch and roll.
+                            boxRotation.eulerAngles = new Vector3(boxRotation.eulerAngles.x, 322, boxRotation.eulerAngles.z);
                             ObjectToplace[ObjectLoadIndex].transform.rotation = boxRotation;
                             ObjectToplace[ObjectLoadIndex].collider.enabled = true;
                             if (ObjectToplace[ObjectLoadIndex].rigidbody == null)
@@ -281,11 +282,11 @@ public class CollisionDetector : MonoBehaviour
                             ObjectToplace[ObjectLoadIndex].transform.parent = positionToPlaceLoad.transform.parent.parent.parent;
                             Quaternion rot = positionToPlaceLoadRotationBase.transform.rotation;
                             Debug.Log(positionToPlaceLoad.transform.rotation);
-                            // Adds the raw quaternion y components of the object and the bed, not
-                            // yaw angles; x, z and w are left unchanged.
-                            float tempY = ObjectToplace[ObjectLoadIndex].transform.rotation.y + positionToPlaceLoad.transform.rotation.y;
+                            // Takes the bed's yaw and keeps the object's own pitch and roll, so
+                            // repeated stay calls leave the rotation as it is.
+                            float tempY = positionToPlaceLoad.transform.rotation.eulerAngles.y;
                             Quaternion tempVector = ObjectToplace[ObjectLoadIndex].transform.rotation;
-                            tempVector.y = tempY;
+                            tempVector.eulerAngles = new Vector3(tempVector.eulerAngles.x, tempY, tempVector.eulerAngles.z);
                             ObjectToplace[ObjectLoadIndex].transform.rotation = tempVector;
                         }
                         else

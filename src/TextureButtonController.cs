@@ -57,6 +57,7 @@ public class TextureButtonController : MonoBehaviour {
 					// reloading the current scene.
 					PauseTextureontroller.Pause=false;
 					CollisionDetector.MissionAcomplished=false;
+					CollisionDetector.Colliding=false;
  					ObjectCollisionChecker.MissionFailed=false;
 					Time.timeScale=1;
 					ObjectCollisionChecker.CollidingWithTerrain=false;
@@ -68,6 +69,7 @@ public class TextureButtonController : MonoBehaviour {
 			Time.timeScale=1;
 			PauseTextureontroller.Pause=false;
 					CollisionDetector.MissionAcomplished=false;
+					CollisionDetector.Colliding=false;
  					ObjectCollisionChecker.MissionFailed=false;
 
 					// Advances the saved level by one, e.g. 3 becomes 4. No upper bound is applied

@@ -39,15 +39,16 @@ public class ControlTests : SceneTest
 		Click(race);
 		Assert.True(car.motorInput == 1 && car.gearInput == 1 && car.brakeInput == 0);
 		Assert.Equal("Normal", race.guiTexture.texture.name);
-		car.handbrakeInput = 1;
 		Click(brake);
 		Assert.True(car.motorInput == 0 && car.brakeInput == 1 && car.handbrakeInput == 1);
 
+		Touch(650, TouchPhase.Stationary);
+		Assert.True(car.motorInput == 1 && car.gearInput == 1 && car.handbrakeInput == 0);
+		Touch(50, TouchPhase.Stationary);
+		Assert.True(car.motorInput == 0 && car.brakeInput == 1 && car.handbrakeInput == 1);
+		Assert.Equal("Pressed", brake.guiTexture.texture.name);
 		Touch(50, TouchPhase.Stationary);
 		Assert.True(car.motorInput == -1 && car.gearInput == -1 && car.brakeInput == 0);
-		Assert.Equal("Pressed", brake.guiTexture.texture.name);
-		Touch(650, TouchPhase.Stationary);
-		Assert.True(car.motorInput == 1 && car.gearInput == 1);
 		Touch(650, TouchPhase.Ended);
 		Assert.True(car.motorInput == 0 && car.gearInput == 0 && car.handbrakeInput == 0);
 		Assert.Equal("Normal", race.guiTexture.texture.name);

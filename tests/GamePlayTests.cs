@@ -134,6 +134,11 @@ public class GamePlayTests : SceneTest
 		Assert.True(car.motorInput == 0 && car.brakeInput == 1 && car.handbrakeInput == 1);
 		Stay(loadingZone, 1);
 		Assert.Equal(new Vector3(102, 0, 42.75f), cargo.transform.position);
+		cargo.name = "Boxes";
+		Stay(loadingZone, 1);
+		Assert.Equal(new Vector3(105.05f, -10, 69), cargo.transform.position);
+		Assert.Equal(new Vector3(0, 322, 0), cargo.transform.rotation.eulerAngles);
+		Assert.Equal(1, cargo.transform.rotation.w * cargo.transform.rotation.w + cargo.transform.rotation.y * cargo.transform.rotation.y, 4);
 
 		loadingZone.SendMessage("OnTriggerExit", truck.collider);
 		Engine.PlayFrame(0.5f);
@@ -173,6 +178,9 @@ public class GamePlayTests : SceneTest
 		Assert.True(children[2].activeSelf && !children[1].activeSelf);
 		Assert.NotNull(children[2].rigidbody);
 		Assert.False(loadingZone.collider.enabled || loadingZone.plane1.collider.enabled || loadingZone.WaitScreen.activeSelf);
+		car.motorInput = 1;
+		Stay(loadingZone, 10);
+		Assert.True(car.motorInput == 1 && loadingZone.i == 0);
 	}
 
 	[Fact]
@@ -189,6 +197,13 @@ public class GamePlayTests : SceneTest
 		Stay(loadingZone, 6);
 		Assert.Equal(new Vector3(100, 2, 50), crate.transform.position);
 		Assert.Same(truck.transform, crate.transform.parent);
+
+		GameObject sand = new GameObject("SaasdndDuneRealFBX");
+		sand.transform.rotation = new Quaternion(-0.258819f, 0, 0, 0.9659258f);
+		bed.transform.rotation = new Quaternion(0, 0.258819f, 0, 0.9659258f);
+		loadingZone.ObjectToplace = new[] { sand };
+		Stay(loadingZone, 3);
+		Assert.Equal(new Vector3(330, 30, 0), sand.transform.rotation.eulerAngles);
 	}
 
 	[Fact]
@@ -304,13 +319,15 @@ public class GamePlayTests : SceneTest
 		Application.LoadLevel("GamePlayScene");
 		Engine.PlayFrame(0.5f);
 
-		ObjectCollisionChecker.MissionFailed = true;
+		ObjectCollisionChecker.MissionFailed = CollisionDetector.Colliding = true;
 		Click(buttons[1]);
-		Assert.False(PauseTextureontroller.Pause || ObjectCollisionChecker.MissionFailed);
+		Assert.False(PauseTextureontroller.Pause || ObjectCollisionChecker.MissionFailed || CollisionDetector.Colliding);
 		Assert.Equal("GamePlayScene", Engine.PlayFrame(0.5f));
 		PlayerPrefs.SetInt("PlayerLevel", 2);
+		CollisionDetector.Colliding = true;
 		Click(buttons[2]);
 		Assert.Equal(3, PlayerPrefs.GetInt("PlayerLevel"));
+		Assert.False(CollisionDetector.Colliding);
 		Assert.Equal("GamePlayScene", Engine.PlayFrame(0.5f));
 		Click(buttons[3]);
 		Assert.Contains("Quit", Output);

@@ -41,6 +41,29 @@ namespace UnityEngine
 		public float x, y, z, w;
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+
+		/// <summary>Degrees from 0 to 360, applied about z, then x, then y.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				double pitch = Math.Asin(Math.Max(-1, Math.Min(1, 2 * (w * x - y * z))));
+				double yaw = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
+				double roll = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+				return new Vector3(Degrees(pitch), Degrees(yaw), Degrees(roll));
+			}
+			set
+			{
+				double hx = value.x * Math.PI / 360, hy = value.y * Math.PI / 360, hz = value.z * Math.PI / 360;
+				double cx = Math.Cos(hx), sx = Math.Sin(hx), cy = Math.Cos(hy), sy = Math.Sin(hy), cz = Math.Cos(hz), sz = Math.Sin(hz);
+				x = (float)(cy * sx * cz + sy * cx * sz);
+				y = (float)(sy * cx * cz - cy * sx * sz);
+				z = (float)(cy * cx * sz - sy * sx * cz);
+				w = (float)(cy * cx * cz + sy * sx * sz);
+			}
+		}
+
+		static float Degrees(double radians) { return (float)((radians * 180 / Math.PI + 360) % 360); }
 		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
