@@ -32,10 +32,9 @@ namespace UnityEngine
 		public void LookAt(Transform target)
 		{
 			Vector3 direction = target.position - position;
-			double yaw = Math.Atan2(direction.x, direction.z) / 2;
-			double pitch = -Math.Atan2(direction.y, Math.Sqrt(direction.x * direction.x + direction.z * direction.z)) / 2;
-			rotation = new Quaternion((float)(Math.Cos(yaw) * Math.Sin(pitch)), (float)(Math.Sin(yaw) * Math.Cos(pitch)),
-				(float)(-Math.Sin(yaw) * Math.Sin(pitch)), (float)(Math.Cos(yaw) * Math.Cos(pitch)));
+			double yaw = Math.Atan2(direction.x, direction.z);
+			double pitch = -Math.Atan2(direction.y, Math.Sqrt(direction.x * direction.x + direction.z * direction.z));
+			rotation.eulerAngles = new Vector3((float)(pitch * 180 / Math.PI), (float)(yaw * 180 / Math.PI), 0);
 		}
 	}
 
