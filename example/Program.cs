@@ -82,7 +82,6 @@ static class Program
 		CarControl car = truck.GetComponent<CarControl>();
 		GameObject bed = new GameObject("DamperBed", typeof(Collider));
 		bed.tag = "DamperBed";
-		new GameObject("FullTruck").tag = "FullTruck";
 		GameObject controls = new GameObject("Controls"), gameOver = new GameObject("GameOverMenu");
 		GameObject accomplished = new GameObject("MissionAccomplishedMenu"), pauseMenu = new GameObject("PauseMenu");
 		GameObject[] waves = { new GameObject("Wave1"), new GameObject("Wave2") };

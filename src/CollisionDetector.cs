@@ -79,7 +79,6 @@ public class CollisionDetector : MonoBehaviour
                 if (!this.UnloadHere)
                 {
                     GameObject positionToPlaceLoad = GameObject.FindGameObjectWithTag("DamperBed");
-                    GameObject positionToPlaceLoadRotationBase = GameObject.FindGameObjectWithTag("FullTruck");
                     Vector3 UnloadTempPosLoad;
 
                     if (ObjectToplace[ObjectLoadIndex].transform.childCount > 0)
@@ -280,7 +279,6 @@ public class CollisionDetector : MonoBehaviour
                             // Parent is taken three levels above the DamperBed; that chain must
                             // exist or this throws.
                             ObjectToplace[ObjectLoadIndex].transform.parent = positionToPlaceLoad.transform.parent.parent.parent;
-                            Quaternion rot = positionToPlaceLoadRotationBase.transform.rotation;
                             Debug.Log(positionToPlaceLoad.transform.rotation);
                             // Takes the bed's yaw and keeps the object's own pitch and roll, so
                             // repeated stay calls leave the rotation as it is.

@@ -96,7 +96,7 @@ public class WaveManagerByCalbetix : MonoBehaviour
 		WavesArray[CompletedWavesCount].SetActive(true);
 		TruckRef.transform.position = PositionOfTruckArray[CompletedWavesCount].transform.position;
 		TruckRef.transform.rotation = PositionOfTruckArray[CompletedWavesCount].transform.rotation;
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		CallUpdate = true;
 	}
 
@@ -106,7 +106,7 @@ public class WaveManagerByCalbetix : MonoBehaviour
 		WavesArray[CompletedWavesCount].SetActive(true);
 		TruckRef.transform.position = PositionOfTruckArray[CompletedWavesCount].transform.position;
 		TruckRef.transform.rotation = PositionOfTruckArray[CompletedWavesCount].transform.rotation;
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		CallUpdate = true;
 	}
 
@@ -115,7 +115,7 @@ public class WaveManagerByCalbetix : MonoBehaviour
 		UnityAdsHelper.ShowAd();
 		CallUpdate = false;
 		ControlsRef.SetActive(false);
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		GameOverMenu.SetActive(true);
 		Once = true;
 		CallUpdate = true;
@@ -137,7 +137,7 @@ public class WaveManagerByCalbetix : MonoBehaviour
 		CallUpdate = false;
 		UnityAdsHelper.ShowAd();
 		ControlsRef.SetActive(false);
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		MissionAccomplished.SetActive(true);
 		Once = true;
 		CallUpdate = true;

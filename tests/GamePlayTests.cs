@@ -20,7 +20,6 @@ public class GamePlayTests : SceneTest
 		bed = new GameObject("DamperBed", typeof(Collider));
 		bed.tag = "DamperBed";
 		bed.transform.position = new Vector3(100, 0, 50);
-		new GameObject("FullTruck").tag = "FullTruck";
 		controls = new GameObject("Controls");
 		gameOver = new GameObject("GameOverMenu");
 		accomplished = new GameObject("MissionAccomplishedMenu");
