@@ -21,10 +21,10 @@ public class AutoTypeText : MonoBehaviour {
     public IEnumerator TypeText() {
         for (int i=0; i < word.ToCharArray().Length; i++) {
          	 guiText.text += word.ToCharArray()[i];
- 		 	 char C = word.ToCharArray()[i];
+ 		 	 char letter = word.ToCharArray()[i];
  		 	 
  		 	 // Tabs and spaces are shown with no delay and no sound.
- 		 	 if(C.CompareTo('\t') == 0 || C.CompareTo(' ') == 0){
+ 		 	 if(letter.CompareTo('\t') == 0 || letter.CompareTo(' ') == 0){
  		 	 Debug.LogWarning("Space Prinitng");
  		 	 time=0;
  		 	 

@@ -283,9 +283,9 @@ public class CollisionDetector : MonoBehaviour
                             // Takes the bed's yaw and keeps the object's own pitch and roll, so
                             // repeated stay calls leave the rotation as it is.
                             float tempY = positionToPlaceLoad.transform.rotation.eulerAngles.y;
-                            Quaternion tempVector = ObjectToplace[ObjectLoadIndex].transform.rotation;
-                            tempVector.eulerAngles = new Vector3(tempVector.eulerAngles.x, tempY, tempVector.eulerAngles.z);
-                            ObjectToplace[ObjectLoadIndex].transform.rotation = tempVector;
+                            Quaternion sandRotation = ObjectToplace[ObjectLoadIndex].transform.rotation;
+                            sandRotation.eulerAngles = new Vector3(sandRotation.eulerAngles.x, tempY, sandRotation.eulerAngles.z);
+                            ObjectToplace[ObjectLoadIndex].transform.rotation = sandRotation;
                         }
                         else
                         {

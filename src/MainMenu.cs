@@ -11,7 +11,7 @@ public class MainMenu : MonoBehaviour
 	
 	private GameSoundControllerScript mySoundManager;
 	private GameSoundControllerScript myMusicManager;
-	private SettingsGame eObject;	
+	private SettingsGame mySettings;	
 	
 	private bool soundValue = true;
 
@@ -19,7 +19,7 @@ public class MainMenu : MonoBehaviour
     {
 		mySoundManager = (GameSoundControllerScript)FindObjectOfType(typeof(GameSoundControllerScript));
 		myMusicManager = (GameSoundControllerScript)FindObjectOfType(typeof(GameSoundControllerScript));
-		eObject = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
+		mySettings = (SettingsGame)FindObjectOfType(typeof(SettingsGame));
 		
 		// getting Sound status from setting Script
 		soundValue = SettingsGame.GetIsSound();
@@ -83,7 +83,7 @@ public class MainMenu : MonoBehaviour
 			if(isOn2 == isOn)
 			{
 				print("Sound: " + !soundValue);
-				eObject.SendMessage("SetIsSound",1);
+				mySettings.SendMessage("SetIsSound",1);
 				print("MM_Sound Enabled: " + SettingsGame.GetIsSound());
 				myMusicManager.SendMessage("SetMenuBgMusic");
 				//btn Sounds	
@@ -92,7 +92,7 @@ public class MainMenu : MonoBehaviour
 			else
 			{
 				print("Sound: " + !soundValue);
-				eObject.SendMessage("SetIsSound",0);
+				mySettings.SendMessage("SetIsSound",0);
 				print("MM_Sound Disabled: " + SettingsGame.GetIsSound());
 				myMusicManager.SendMessage("StopMusic");
 				//btn Sounds	

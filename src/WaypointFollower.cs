@@ -14,10 +14,10 @@ public class WaypointFollower : MonoBehaviour
 
 	public void Update()
 	{
-	Vector3 A=transform.position- TargetsArray[Index].transform.position;
+	Vector3 offset=transform.position- TargetsArray[Index].transform.position;
 	// Counts as arrived when the x and z offsets both lie in [0,1]. Height is ignored.
-	if(!(A.x>1) && !(A.x <0) && !(A.z > 1) && !(A.z<0)) A = new Vector3(0,0,0);
-		if(A == new Vector3(0,0,0)){
+	if(!(offset.x>1) && !(offset.x <0) && !(offset.z > 1) && !(offset.z<0)) offset = new Vector3(0,0,0);
+		if(offset == new Vector3(0,0,0)){
 			// After the last waypoint it jumps back to the first instead of driving there.
 			if(Index==TargetsArray.Length-1){
 				Index=0;
