@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 to 14: the touch driving controls.</summary>
+/// <summary>The touch driving controls.</summary>
 public class ControlTests : SceneTest
 {
 	readonly CarControl car;

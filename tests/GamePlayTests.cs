@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 to 11: a level run with its zones, cargo, pause and end menus.</summary>
+/// <summary>A level run with its zones, cargo, pause and end menus.</summary>
 public class GamePlayTests : SceneTest
 {
 	readonly GameObject truck, bed, controls, gameOver, accomplished, cargo;

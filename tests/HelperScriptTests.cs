@@ -2,7 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 to 19: the small helper scripts.</summary>
+/// <summary>The small helper scripts.</summary>
 public class HelperScriptTests : SceneTest
 {
 	[Fact]

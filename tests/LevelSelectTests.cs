@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5: the level menu's buttons.</summary>
+/// <summary>The level menu's buttons.</summary>
 public class LevelSelectTests : SceneTest
 {
 	readonly Dictionary<string, TextureButtonControllerLevelScene> buttons = new Dictionary<string, TextureButtonControllerLevelScene>();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5: the sound controller, the main menus and the level select.</summary>
+/// <summary>The sound controller, the main menus and the level select.</summary>
 public class MenuTests : SceneTest
 {
 	[Fact]
